@@ -1,0 +1,37 @@
+using UnityEngine;
+
+/// <summary>
+/// A ball entering this area ends the round as a player loss, whichever team's area it is.
+/// </summary>
+public class TouchDownField : MonoBehaviour
+{
+    public bool notPlayerTeamArea;
+    GameController linkGameController;
+
+    private void Awake()
+    {
+        linkGameController = FindObjectOfType<GameController>();
+    }
+    void Start()
+    {
+
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+
+    }
+
+    private void OnTriggerEnter(Collider collider)
+    {
+        if (collider.gameObject.layer == LayerMask.NameToLayer("Ball"))
+        {
+            linkGameController.EndRound(true);
+        }
+        else
+        {
+
+        }
+    }
+}

@@ -42,10 +42,10 @@ public static class Arena
         Make("AppInfo", scene, Vector3.zero).AddComponent<AppInfo>();
         var sharing = Make("SharingUI", scene, Vector3.zero).AddComponent<SharingUI>();
         sharing.linkWindow = Window("SharingWindow", sharing.gameObject, "").GetComponent<Canvas>();
-        sharing.linkTextCaption = sharing.linkWindow.GetComponentInChildren<Text>();
+        sharing.linkTextCaption = sharing.linkWindow.GetComponentsInChildren<Text>(true)[0];
         var achievements = Make("AchievementsUI", scene, Vector3.zero).AddComponent<AchievementsUI>();
         achievements.linkProfileWindow = Window("ProfileWindow", achievements.gameObject, "").GetComponent<Canvas>();
-        achievements.linkTextAchievements = achievements.linkProfileWindow.GetComponentInChildren<Text>();
+        achievements.linkTextAchievements = achievements.linkProfileWindow.GetComponentsInChildren<Text>(true)[0];
         Make("NotificationDebug", scene, Vector3.zero).AddComponent<NotificationDebug>().icon = new Sprite { name = "Bell" };
         var colorChanger = Make("ColorChanger", scene, Vector3.zero).AddComponent<ColorChanger>();
 

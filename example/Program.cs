@@ -31,7 +31,7 @@ public static class Program
 
     /// <summary>
     /// wait S, axis NAME VALUE, press NAME, key NAME, click CLASS METHOD, move NAME X Y Z; every
-    /// command but wait is one frame.
+    /// command but wait is one frame, and press two: the button down, then up again.
     /// </summary>
     public static void Run(string line)
     {
@@ -48,6 +48,7 @@ public static class Program
                     break;
                 case "press":
                     CrossPlatformInputManager.SetButtonDown(word[1]);
+                    Frame();
                     break;
                 case "key":
                     Input.PressKey(Enum.Parse<KeyCode>(word[1]));
@@ -85,7 +86,7 @@ public static class Program
         foreach (var text in Object.FindObjectsOfType<Text>())
         {
             var note = text.GetComponent<UINotification>();
-            Console.WriteLine($"  {text.gameObject.name}: \"{text.text.TrimEnd()}\"" + (note ? $" at {note.transform.position} size {note.parameters.size}" : ""));
+            Console.WriteLine($"  {text.gameObject.name}: \"{text.text.TrimEnd().Replace("\n", "; ")}\"" + (note ? $" at {note.transform.position} size {note.parameters.size}" : ""));
         }
         var windows = Object.FindObjectsOfType<Canvas>().OrderBy(c => c.sortingOrder).Select(c => c.gameObject.name);
         Console.WriteLine($"  windows (front last): {string.Join(", ", windows)}; pause {AppInfo.Instance.Pause}");

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// A ball entering this area ends the round as a player loss, whichever team's area it is.
+/// A ball entering this area ends the round: a win in the enemies' area, a loss in the player's team's.
 /// </summary>
 public class TouchDownField : MonoBehaviour
 {
@@ -27,7 +27,7 @@ public class TouchDownField : MonoBehaviour
     {
         if (collider.gameObject.layer == LayerMask.NameToLayer("Ball"))
         {
-            linkGameController.EndRound(true);
+            linkGameController.EndRound(!notPlayerTeamArea);
         }
         else
         {

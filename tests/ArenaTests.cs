@@ -112,9 +112,11 @@ public class ArenaTests : Scene
     }
 
     [Fact]
-    public void BallInThePlayersAreaLoses()
+    public void BallInTheEnemiesAreaWinsAndInThePlayersLoses()
     {
-        Play("wait 0.1", "move Ball 0 0 -20");
+        Play("wait 0.1", "move Ball 0 0 20");
+        Assert.Equal("Victory", Caption);
+        Play("click GameMenu Replay", "move Ball 0 0 -20");
         Assert.Equal("Defeat", Caption);
     }
 

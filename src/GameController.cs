@@ -71,6 +71,7 @@ public class GameController : MonoBehaviour
             _charStat.StartPosition();
             _charStat.GetComponent<GrappleThrow>().StartReset();
         }
+        FindObjectOfType<BallStat>().StartPosition();
         countdown = countdownMax;
         miniTimer = 0;
     }

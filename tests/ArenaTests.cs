@@ -141,10 +141,13 @@ public class ArenaTests : Scene
     }
 
     [Fact]
-    public void ReplayRestartsWithHalfHP()
+    public void ReplayRestartsWithHalfHPAndTheBallAtItsStart()
     {
-        Play("wait 3.1", "move Player 8 0 0");
+        Play("wait 3.1", "press Fire2", "move Player 8 0 0");
         Play("click GameMenu Replay");
+        Assert.False(Ball.grappled);
+        Assert.Null(Ball.transform.parent);
+        Assert.Equal(GameObject.Find("BallStartPosition").transform.position, Ball.transform.position);
         var player = Fighter("Player");
         Assert.Equal(50, player.curHP);
         Assert.Equal(-6, player.transform.position.z, 2);

@@ -6,7 +6,7 @@ using Xunit;
 /// </summary>
 public class WindowTests : Scene
 {
-    static Canvas Top<T>() where T : Component => Object.FindObjectOfType<T>().GetComponent<Canvas>();
+    static Canvas CanvasOf<T>() where T : Component => Object.FindObjectOfType<T>().GetComponent<Canvas>();
 
     [Fact]
     public void LeaderboardOpensOnceAndEscapeClosesItOnlyOnTop()
@@ -14,14 +14,14 @@ public class WindowTests : Scene
         Play("click MultiplayerPanel ShowLeaderboard", "click MultiplayerPanel ShowLeaderboard");
         Assert.Single(Object.FindObjectsOfType<MultiplayerPanel>());
         Assert.True(AppInfo.Instance.Pause);
-        Assert.True(UIManager.isTopWindow(Top<MultiplayerPanel>()));
+        Assert.True(UIManager.isTopWindow(CanvasOf<MultiplayerPanel>()));
         Play("key Escape");
         Assert.Empty(Object.FindObjectsOfType<MultiplayerPanel>());
         Play("click MultiplayerPanel ShowLeaderboard", "click NotificationDebug OpenShop", "key Escape");
         Assert.Single(Object.FindObjectsOfType<MultiplayerPanel>());
         Play("click MultiplayerPanel CloseLeaderBoard");
         Assert.Empty(Object.FindObjectsOfType<MultiplayerPanel>());
-        Assert.True(UIManager.isTopWindow(Top<ShopUI>()));
+        Assert.True(UIManager.isTopWindow(CanvasOf<ShopUI>()));
     }
 
     [Fact]
@@ -65,6 +65,6 @@ public class WindowTests : Scene
     public void DebugPanelOpensTheShop()
     {
         Play("click NotificationDebug OpenShop");
-        Assert.True(UIManager.isTopWindow(Top<ShopUI>()));
+        Assert.True(UIManager.isTopWindow(CanvasOf<ShopUI>()));
     }
 }

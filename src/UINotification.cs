@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -8,8 +7,6 @@ using UnityEngine.UI;
 /// </summary>
 public class UINotification : MonoBehaviour
 {
-    static readonly List<UINotification> shown = new List<UINotification>();
-
     public Text linkText;
     public UINotificationParameters parameters;
 
@@ -24,8 +21,7 @@ public class UINotification : MonoBehaviour
     public static void ShowNotification(Sprite icon, string text, float duration, bool appendOnDoubleNotification,
         System.Action onClickHandler, UINotificationParameters parameters)
     {
-        shown.RemoveAll(n => n == null);
-        int repeats = shown.FindAll(n => n.linkText.text == text && n.parameters == parameters).Count;
+        int repeats = System.Array.FindAll(FindObjectsOfType<UINotification>(), n => n.linkText.text == text && n.parameters == parameters).Length;
         if (repeats > 0 && !appendOnDoubleNotification)
         {
             return;
@@ -43,8 +39,6 @@ public class UINotification : MonoBehaviour
         GameObject iconObj = new GameObject("Icon");
         iconObj.transform.SetParent(obj.transform, false);
         iconObj.AddComponent<Image>().sprite = icon;
-
-        shown.Add(notification);
     }
 
     void Update()

@@ -106,13 +106,12 @@ public class CharStat : MonoBehaviour
     /// </summary>
     public void Dead()
     {
-        if (fighterNumber != 0)
+        if (fighterNumber != 0 && deadCheck == false)
         {
             GetComponent<ControlAI>().navAgent.Stop();
             GetComponent<ControlAI>().linkPlayerMove.Move(Vector3.zero, false);
             linkGameController.fragCounter++;
-            // Three frags hard-code the enemy count; deadCheck is set afterwards, so another call
-            // on the same fighter counts again.
+            // Three frags hard-code the enemy count; deadCheck keeps a fighter from counting twice.
             if (linkGameController.fragCounter >= 3)
             {
                 linkGameController.EndRound(false);
@@ -123,6 +122,7 @@ public class CharStat : MonoBehaviour
         if (fighterNumber == 0 && deadCheck == false)
         {
             linkGameController.EndRound(true);
+            deadCheck = true;
         }
     }
 

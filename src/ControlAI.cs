@@ -51,16 +51,15 @@ public class ControlAI : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if (startGame)
+        if (startGame && linkCharStat.deadCheck == false)
         {
             if (this.GetComponent<CharStat>().deadCheck == false)
             {
                 navAgent.Resume();
                 transform.LookAt(enemyChar[curEnemy].transform);
             }
-            // Moves to the next enemy once the current one has no HP left; past the last entry the
-            // index leaves the array bounds.
-            if (enemyChar[curEnemy].GetComponent<CharStat>().curHP <= 0)
+            // Moves to the next enemy once the current one has no HP left, and stays on the last one.
+            if (enemyChar[curEnemy].GetComponent<CharStat>().curHP <= 0 && curEnemy < enemyChar.Length - 1)
             {
                 curEnemy += 1;
             }

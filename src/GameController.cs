@@ -110,7 +110,7 @@ public class GameController : MonoBehaviour
         linkCharControl.startGame = true;
         startGame = true;
 
-        if (startGameSound != null)
+        if (startGameSound != null && miniTimer == 0)
         {
             SoundPlayer.Instance.Play(startGameSound);
         }
@@ -121,7 +121,7 @@ public class GameController : MonoBehaviour
         }
         textCountdown.text = XLocalization.Get("Go") + "!";
         // "Go!" stays on screen for 1.5 s, and the start calls in this method repeat every frame
-        // until then.
+        // until then; the start sound plays only on the first.
         if (miniTimer < 1.5f)
         {
             miniTimer += Time.deltaTime;
@@ -148,6 +148,7 @@ public class GameController : MonoBehaviour
         GameObject player = GameObject.Find("Player");
         // A replay brings the player back with half HP and starts a new countdown.
         player.GetComponent<CharStat>().curHP = player.GetComponent<CharStat>().maxHP / 2;
+        player.GetComponent<CharStat>().deadCheck = false;
         NewRound();
     }
 

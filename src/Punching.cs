@@ -54,8 +54,9 @@ public class Punching : MonoBehaviour
                     SoundPlayer.Instance.PlayAtPoint(damageSound, this.transform.position);
                 }
             }
-            catch
+            catch (System.Exception e)
             {
+                Debug.LogError(e);
             }
         }
     }

@@ -20,8 +20,9 @@ public class ArenaTests : Scene
         Assert.Contains("[sound] Start", sound);
         Assert.True(Object.FindObjectOfType<CharController>().startGame);
         Assert.All(Object.FindObjectsOfType<ControlAI>(), ai => Assert.True(ai.startGame));
-        Play("wait 1.5");
+        sound += Output("wait 1.5");
         Assert.False(game.textCountdown.gameObject.activeSelf);
+        Assert.Single(sound.Split('\n'), line => line.Contains("[sound] Start"));
     }
 
     [Fact]
@@ -123,10 +124,16 @@ public class ArenaTests : Scene
     [Fact]
     public void FighterInThePitDies()
     {
-        Play("wait 0.1", "move Enemy1 8 0 0");
+        Play("wait 3.1", "move Enemy1 8 0 0", "move Enemy2 -8 0 20", "move Enemy3 -8 0 20");
         Assert.True(Fighter("Enemy1").deadCheck);
+        Play("move Enemy1 8 0 3", "move Enemy1 8 0 0");
         Assert.Equal(1, Object.FindObjectOfType<GameController>().fragCounter);
+        Play("move Enemy1 0 0 -4.8", "wait 3");
+        Assert.Equal(100, Fighter("Player").staminaCurrent);
         Play("move Player 8 0 0");
+        Assert.Equal("Defeat", Caption);
+        Assert.True(Fighter("Player").deadCheck);
+        Play("click GameMenu Replay", "wait 3.1", "move Player 8 0 0");
         Assert.Equal("Defeat", Caption);
     }
 

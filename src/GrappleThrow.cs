@@ -15,7 +15,7 @@ public class GrappleThrow : MonoBehaviour
 
     public bool ballInArm;
 
-    GameObject tformBall;
+    GameObject ball;
 
     // Start is called before the first frame update
 
@@ -28,9 +28,9 @@ public class GrappleThrow : MonoBehaviour
     void Update()
     {
         // Someone else taking the ball clears this fighter's ballInArm.
-        if (tformBall != null)
+        if (ball != null)
         {
-            if (tformBall.GetComponent<BallStat>().grappler != this.gameObject)
+            if (ball.GetComponent<BallStat>().grappler != this.gameObject)
             {
                 ballInArm = false;
             }
@@ -78,7 +78,7 @@ public class GrappleThrow : MonoBehaviour
                 // holder's own team.
                 if (ballStat != null && ballStat.grappled == false)
                 {
-                    tformBall = ballStat.gameObject;
+                    ball = ballStat.gameObject;
 
                     ballStat.grappled = true;
                     ballStat.grapplerMask = this.gameObject.layer;
@@ -93,12 +93,12 @@ public class GrappleThrow : MonoBehaviour
     {
         collBall.GetComponent<Rigidbody>().useGravity = false;
         collBall.GetComponent<Rigidbody>().isKinematic = true;
-        tformBall.transform.SetParent(grappleArmPoint.transform);
-        tformBall.transform.position = grappleArmPoint.transform.position;
-        tformBall.transform.rotation = grappleArmPoint.transform.rotation;
+        ball.transform.SetParent(grappleArmPoint.transform);
+        ball.transform.position = grappleArmPoint.transform.position;
+        ball.transform.rotation = grappleArmPoint.transform.rotation;
 
         ballInArm = true;
-        tformBall.GetComponent<BallStat>().grappler = this.gameObject;
+        ball.GetComponent<BallStat>().grappler = this.gameObject;
 
         // The throw button is shown only for the object named Player.
         if (this.gameObject.name == "Player")
@@ -109,19 +109,19 @@ public class GrappleThrow : MonoBehaviour
 
     public void Throw()
     {
-        tformBall.transform.SetParent(null);
-        tformBall.GetComponent<Rigidbody>().useGravity = true;
-        tformBall.GetComponent<Rigidbody>().isKinematic = false;
+        ball.transform.SetParent(null);
+        ball.GetComponent<Rigidbody>().useGravity = true;
+        ball.GetComponent<Rigidbody>().isKinematic = false;
 
         ballInArm = false;
-        tformBall.GetComponent<BallStat>().grappler = null;
-        tformBall.GetComponent<BallStat>().grappled = false;
+        ball.GetComponent<BallStat>().grappler = null;
+        ball.GetComponent<BallStat>().grappled = false;
 
-        tformBall.transform.position = throwPoint.position;
-        tformBall.transform.rotation = throwPoint.rotation;
+        ball.transform.position = throwPoint.position;
+        ball.transform.rotation = throwPoint.rotation;
 
         // The impulse of 10 pushes along the throw point's forward direction.
-        tformBall.GetComponent<Rigidbody>().AddForce(tformBall.transform.forward * 10, ForceMode.Impulse);
+        ball.GetComponent<Rigidbody>().AddForce(ball.transform.forward * 10, ForceMode.Impulse);
 
         if (this.gameObject.name == "Player")
         {
@@ -134,14 +134,14 @@ public class GrappleThrow : MonoBehaviour
     /// </summary>
     public void Drop()
     {
-        if (tformBall != null)
+        if (ball != null)
         {
-            tformBall.transform.SetParent(null);
-            tformBall.GetComponent<Rigidbody>().useGravity = true;
-            tformBall.GetComponent<Rigidbody>().isKinematic = false;
+            ball.transform.SetParent(null);
+            ball.GetComponent<Rigidbody>().useGravity = true;
+            ball.GetComponent<Rigidbody>().isKinematic = false;
             ballInArm = false;
-            tformBall.GetComponent<BallStat>().grappler = null;
-            tformBall.GetComponent<BallStat>().grappled = false;
+            ball.GetComponent<BallStat>().grappler = null;
+            ball.GetComponent<BallStat>().grappled = false;
         }
         if (this.gameObject.name == "Player")
         {

@@ -79,7 +79,7 @@ public class GameController : MonoBehaviour
     /// <summary>
     /// The flag is true when the player lost, which is passed to OnEnd as a team loss.
     /// </summary>
-    public void EndRound(bool _player)
+    public void EndRound(bool _playerLost)
     {
         linkCharControl.startGame = false;
 
@@ -89,7 +89,7 @@ public class GameController : MonoBehaviour
             controlAI.navAgent.Stop();
         }
 
-        if (_player)
+        if (_playerLost)
         {
             GameMenu.Instance.OnEnd(isTeamWin: false, Newscore: 0, addExp: 0);
         }

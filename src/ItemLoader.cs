@@ -55,7 +55,7 @@ public class ItemLoader : MonoBehaviour
         {
             Destroy(currentItem);
         }
-        var newObj = Instantiate(itemObject[_counter], pointForObject.position, pointForObject.rotation) as GameObject;
+        var newObj = Instantiate(itemObject[_counter], pointForObject.position, pointForObject.rotation);
         if (!ball)
         {
             newObj.transform.SetParent(pointForObject);

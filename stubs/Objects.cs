@@ -29,13 +29,13 @@ public class Object
         return original is GameObject ? clone as T : clone.components[source.components.IndexOf(original as Component)] as T;
     }
 
-    public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
+    public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
     {
-        var clone = ((GameObject)original).Clone(null);
+        var clone = (original as GameObject).Clone(null);
         clone.transform.position = position;
         clone.transform.rotation = rotation;
         clone.SetActive(true);
-        return clone;
+        return clone as T;
     }
 
     public static Object[] FindObjectsOfType(System.Type type) =>

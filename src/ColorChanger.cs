@@ -18,10 +18,10 @@ public class ColorChanger : MonoBehaviour
     {
         for (int i = 0; i < colorChange.Length; i++)
         {
-            colorChange[i].GetComponent<ColorChange>().ChangeMaterial(currentColor);
+            colorChange[i].ChangeMaterial(currentColor);
             currentColor++;
             // Wraps using each entry's own material count, for example 4 materials give 0,1,2,3,0.
-            if (currentColor >= colorChange[i].GetComponent<ColorChange>().myMaterial.Length)
+            if (currentColor >= colorChange[i].myMaterial.Length)
             {
                 currentColor = 0;
             }

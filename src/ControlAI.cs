@@ -53,7 +53,7 @@ public class ControlAI : MonoBehaviour
     {
         if (startGame && linkCharStat.deadCheck == false)
         {
-            if (this.GetComponent<CharStat>().deadCheck == false)
+            if (linkCharStat.deadCheck == false)
             {
                 navAgent.Resume();
                 transform.LookAt(enemyChar[curEnemy].transform);

@@ -46,8 +46,7 @@ public class MultiplayerPanel : MonoBehaviour {
 			var prefab = Resources.Load<MultiplayerPanel>(PREFAB_NAME);
 			if(prefab != null)
 			{
-				var obj = Instantiate(prefab);
-				Instance = obj;
+				Instance = Instantiate(prefab);
 			}
 			else
 			{

@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 1 to 13: the round in the arena.
+/// The round in the arena.
 /// </summary>
 public class ArenaTests : Scene
 {

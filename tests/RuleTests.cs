@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The rules that the jobs rest on: window order, notifications, achievements, captions.
+/// The rules that the rounds and windows rest on: window order, notifications, achievements, captions.
 /// </summary>
 public class RuleTests : Scene
 {

@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 14 to 18: the windows, reached by touches and keys.
+/// The windows, reached by touches and keys.
 /// </summary>
 public class WindowTests : Scene
 {

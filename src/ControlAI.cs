@@ -53,11 +53,8 @@ public class ControlAI : MonoBehaviour
     {
         if (startGame && linkCharStat.deadCheck == false)
         {
-            if (linkCharStat.deadCheck == false)
-            {
-                navAgent.Resume();
-                transform.LookAt(enemyChar[curEnemy].transform);
-            }
+            navAgent.Resume();
+            transform.LookAt(enemyChar[curEnemy].transform);
             // Moves to the next enemy once the current one has no HP left, and stays on the last one.
             if (enemyChar[curEnemy].GetComponent<CharStat>().curHP <= 0 && curEnemy < enemyChar.Length - 1)
             {
